@@ -1,0 +1,10 @@
+namespace XamPivotGridXampl
+{
+    public class BucketRiskExtractorProvider : IBucketRiskExtractorProvider
+    {
+        public IBucketRiskExtractor Get(string serviceName)
+        {
+            return new EmptyBucketRiskExtractor();
+        }
+    }
+}

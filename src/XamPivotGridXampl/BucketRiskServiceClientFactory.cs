@@ -1,0 +1,10 @@
+namespace XamPivotGridXampl
+{
+    public class BucketRiskServiceClientFactory
+    {
+        public static IBucketRiskService GetBucketRiskServiceForTesting()
+        {
+            return new BucketRiskServiceMock();
+        }
+    }
+}

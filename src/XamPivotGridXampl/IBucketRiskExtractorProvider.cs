@@ -1,0 +1,7 @@
+namespace XamPivotGridXampl
+{
+    public interface IBucketRiskExtractorProvider
+    {
+        IBucketRiskExtractor Get(string serviceName);
+    }
+}

@@ -1,0 +1,7 @@
+using System.Xml.Serialization;
+
+namespace XamPivotGridXampl
+{
+    public class Swap : Instrument
+    {}
+}
