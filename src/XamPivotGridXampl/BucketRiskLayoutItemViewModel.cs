@@ -1,0 +1,7 @@
+namespace XamPivotGridXampl
+{
+    public class BucketRiskLayoutItemViewModel
+    {
+        public string Layout { get; set; }
+    }
+}
