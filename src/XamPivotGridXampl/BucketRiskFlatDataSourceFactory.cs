@@ -31,16 +31,16 @@ namespace XamPivotGridXampl
                 LevelUniqueName = "[Tenor].[Tenor]"
             });
 
-            foreach (var levelDescriptor in GetDefaultHierarchyLevelDescriptor())
+            foreach (var hierarchyDescriptor in GetDefaultHierarchyDescriptors())
             {
-                flatDataSource.AddHierarchyDescriptor( levelDescriptor );
+                flatDataSource.AddHierarchyDescriptor( hierarchyDescriptor );
             }
 
             Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
             {
-                var dataTable = flatDataSource.Cube.Measures["Risk"];
-                var measure = flatDataSource.CreateMeasureViewModel(dataTable);
-                flatDataSource.Measures.Add(measure);
+                var measure = flatDataSource.Cube.Measures["Risk"];
+                var measureModel = flatDataSource.CreateMeasureViewModel(measure);
+                flatDataSource.Measures.Add(measureModel);
 
                 var innerFilterDimension = flatDataSource.Cube.Dimensions["[Tenor]"];
                 var tenorHierarchy = innerFilterDimension.Hierarchies["[Tenor].[Tenor]"];
@@ -57,13 +57,13 @@ namespace XamPivotGridXampl
             return flatDataSource;
         }
 
-        private static IEnumerable<HierarchyDescriptor> GetDefaultHierarchyLevelDescriptor()
+        private static IEnumerable<HierarchyDescriptor> GetDefaultHierarchyDescriptors()
         {
             // Tenor hierarchy
             var tenorDescriptor = new HierarchyDescriptor<BucketRiskDto>(p => p.Tenor);
             tenorDescriptor.LevelDescriptors.Add(CreateDescriptor(model => "Tenors", "Tenors"));
             tenorDescriptor.LevelDescriptors.Add(CreateHierarchyLevelDescriptor<BucketRiskDto>(model => model.Tenor,
-                                                                                               model => DfAddPeriod(model),
+                                                                                               model => GetTenorDate(model),
                                                                                                "Tenor"));
             yield return tenorDescriptor;
 
@@ -99,7 +99,7 @@ namespace XamPivotGridXampl
             };
         }
 
-        private static double DfAddPeriod(BucketRiskDto model)
+        private static double GetTenorDate(BucketRiskDto model)
         {
             var date = DateTime.Today.AddDays(GetDays(model.Tenor));
             return date.ToOADate();

@@ -35,7 +35,7 @@ namespace XamPivotGridXampl
             };
             flatDataSource.LevelDefaultSortDirections.Add(defaultSortDirection);
 
-            foreach (var hierarchyDescriptor in GetDefaultHierarchyLevelDescriptor())
+            foreach (var hierarchyDescriptor in GetDefaultHierarchyDescriptors())
             {
                 flatDataSource.AddHierarchyDescriptor(hierarchyDescriptor);
             }
@@ -51,24 +51,24 @@ namespace XamPivotGridXampl
                     var rowFilter = flatDataSource.CreateFilterViewModel(hierarchy);
                     flatDataSource.Rows.Add(rowFilter);
 
-                    var dimension2 = flatDataSource.Cube.Dimensions["[AssetType]"];
-                    var hierarchy2 = dimension2.Hierarchies["[AssetType].[AssetType]"];
-                    var rowFilter2 = flatDataSource.CreateFilterViewModel(hierarchy2);
-                    flatDataSource.Columns.Add(rowFilter2);
+                    var assetTypeDimension = flatDataSource.Cube.Dimensions["[AssetType]"];
+                    var assetTypeHierarchy = assetTypeDimension.Hierarchies["[AssetType].[AssetType]"];
+                    var columnFilter = flatDataSource.CreateFilterViewModel(assetTypeHierarchy);
+                    flatDataSource.Columns.Add(columnFilter);
 
                 }), DispatcherPriority.Background, new object[0]);
 
             return flatDataSource;
         }
 
-        private static IEnumerable<HierarchyDescriptor> GetDefaultHierarchyLevelDescriptor()
+        private static IEnumerable<HierarchyDescriptor> GetDefaultHierarchyDescriptors()
         {
                 var tenorHierarchyDefaultLevelDescriptor = new HierarchyDescriptor<BucketRiskDTO>(p => p.Tenor)
             {
                 LevelDescriptors =
                 {
                     CreateDescriptor(model => "Tenors", "Tenors"),
-                    CreateHierarchyLevelDescriptor<BucketRiskDTO>(model => model.Tenor, model => DfAddPeriod(model), "Tenor")
+                    CreateHierarchyLevelDescriptor<BucketRiskDTO>(model => model.Tenor, model => GetTenorDate(model), "Tenor")
                 }
             };
 
@@ -120,7 +120,7 @@ namespace XamPivotGridXampl
             };
         }
 
-        private static double DfAddPeriod(BucketRiskDTO model)
+        private static double GetTenorDate(BucketRiskDTO model)
         {
             var days = GetDays(model.Tenor);
             var dateTime = DateTime.Today.AddDays(days);

@@ -15,7 +15,7 @@ namespace XamPivotGridXampl
     {
       add 
       {
-        EventHandler<ResultChangedEventArgs> handler = OnResultChanged(value);
+        EventHandler<ResultChangedEventArgs> handler = CreateResultChangedHandler(value);
         resultChangedHandlers.Add(Tuple.Create(value, handler));
         base.ResultChanged += handler;
       }
@@ -38,7 +38,7 @@ namespace XamPivotGridXampl
       this.LoadCustomizations(customizations);
     }
 
-    private static EventHandler<ResultChangedEventArgs> OnResultChanged(EventHandler<EventArgs> value)
+    private static EventHandler<ResultChangedEventArgs> CreateResultChangedHandler(EventHandler<EventArgs> value)
     {
       return (sender, args) => value(sender, args);
     }
