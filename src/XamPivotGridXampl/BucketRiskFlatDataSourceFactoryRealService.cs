@@ -56,14 +56,14 @@ namespace XamPivotGridXampl
                     var columnFilter = flatDataSource.CreateFilterViewModel(assetTypeHierarchy);
                     flatDataSource.Columns.Add(columnFilter);
 
-                }), DispatcherPriority.Background, new object[0]);
+                }), DispatcherPriority.Background);
 
             return flatDataSource;
         }
 
         private static IEnumerable<HierarchyDescriptor> GetDefaultHierarchyDescriptors()
         {
-                var tenorHierarchyDefaultLevelDescriptor = new HierarchyDescriptor<BucketRiskDTO>(p => p.Tenor)
+            yield return new HierarchyDescriptor<BucketRiskDTO>(p => p.Tenor)
             {
                 LevelDescriptors =
                 {
@@ -71,8 +71,6 @@ namespace XamPivotGridXampl
                     CreateHierarchyLevelDescriptor<BucketRiskDTO>(model => model.Tenor, model => GetTenorDate(model), "Tenor")
                 }
             };
-
-            yield return tenorHierarchyDefaultLevelDescriptor;                
 
             yield return new HierarchyDescriptor<BucketRiskDTO>(model => model.AssetType)
             {

@@ -10,8 +10,7 @@ namespace XamPivotGridXampl
     {
         private readonly Lazy<BucketRiskDTO[]> _bucketRiskDtos = new Lazy<BucketRiskDTO[]>(GetResponse);
 
-        private
-            static BucketRiskDTO[] GetResponse()
+        private static BucketRiskDTO[] GetResponse()
         {
             var xmlResponse = Resources.BucketRiskServiceResponse;
             var serializer = new XmlSerializer(typeof(BucketRiskDTO[]));
